@@ -5,6 +5,42 @@ using System;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 /// <summary>
+/// Inspector data: the level's panels and texts.
+/// </summary>
+[System.Serializable]
+public class Game_Dialogues
+{
+    public GameObject Timer;
+    public Text Timer_txt;
+    public Text InstructionText;
+    public GameObject Instruction_Panel, GameExit, LevelFailed, LevelComplete, FinalComplete, LoadingScreen;
+}
+/// <summary>
+/// Inspector data: the level's sounds.
+/// </summary>
+[System.Serializable]
+public class SFX_Objects
+{
+    public GameObject CoundDownSFX, Background_SFX;
+    public AudioSource FXAudioSource;
+    public AudioClip LevelCompleteSFX, LevelFailedSFX;
+}
+/// <summary>
+/// Inspector data for one level. DropPoints opens in order, one per objective.
+/// </summary>
+[System.Serializable]
+public class Level_Data
+{
+    public bool isTimeBased;
+    public Transform SpawnPoint;
+    public GameObject[] DropPoints;
+    public GameObject LevelObject;
+    public int Objective;
+    public float LevelTime;
+    [Multiline]
+    public string Instruction;
+}
+/// <summary>
 /// Runs one level. It spawns the chosen vehicle, reveals drop points in order, runs an optional
 /// countdown, then shows the win or fail panel.
 /// </summary>
