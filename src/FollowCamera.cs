@@ -36,6 +36,7 @@ public class FollowCamera : MonoBehaviour
     }
 
     void LateUpdate() {
+        Speed = rb.velocity.magnitude * 3.6f;
         // Field of view widens with Speed and is clamped to 60..90. For example, Speed 150 gives
         // 75 degrees.
         GetComponent<Camera>().fieldOfView = Mathf.Clamp((Speed/10) + 60, 60, 90);

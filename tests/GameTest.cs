@@ -26,4 +26,12 @@ public abstract class GameTest
         Host.Run(Host.Frame);
         return Host.Find<T>();
     }
+
+    /// <summary>Starts a level as vehicle selection does: CurrentLevel and CurrentVehicle set, scene 5 loaded.</summary>
+    protected static LevelManager StartLevel(int level, int vehicle)
+    {
+        GameManager.Instance.CurrentLevel = level;
+        GameManager.Instance.CurrentVehicle = vehicle;
+        return Load<LevelManager>(5);
+    }
 }
