@@ -148,9 +148,9 @@ public static class Scenes
         pick.EntryPoint2 = Place("EntryPoint2", vehicle.transform, new Vector3(-1.2f, 0, 0));
         pick.SittingPoints = new[]
         {
-            Place("Seat1", vehicle.transform, new Vector3(0.5f, 0.5f, 0)),
-            Place("Seat2", vehicle.transform, new Vector3(-0.5f, 0.5f, 0)),
-            Place("Seat3", vehicle.transform, new Vector3(0.5f, 0.5f, -1))
+            Place("Seat1", vehicle.transform, new Vector3(0.5f, 0.5f, 0.5f)),
+            Place("Seat2", vehicle.transform, new Vector3(0.5f, 0.5f, -0.5f)),
+            Place("Seat3", vehicle.transform, new Vector3(-0.5f, 0.5f, 0))
         };
         vehicle.AddComponent<Level1Finish>();
         return vehicle;
@@ -170,7 +170,7 @@ public static class Scenes
             GameObject spot = Make("ParkingSpot", level.transform);
             for (int i = 1; i <= 3; i++)
             {
-                Place("finish" + i, spot.transform, start + new Vector3(0, 0, 18.5f + 1.5f * i)).gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+                Place("finish" + i, spot.transform, start + new Vector3(0, 0, 17 + 1.5f * i)).gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
             }
             data.DropPoints = new[] { spot };
             data.Objective = 1;
@@ -183,7 +183,7 @@ public static class Scenes
         {
             PassengerAnimation passenger = Place("Passenger" + (i + 1), pickPoint.transform, start + new Vector3(4, 0, 20 + i)).gameObject.AddComponent<PassengerAnimation>();
             passenger.ani = passenger.gameObject.AddComponent<Animator>();
-            Place("Stop" + (i + 1), finishPoint.transform, start + new Vector3(-4, 0, 40 + i)).gameObject.AddComponent<FinishPoint>();
+            Place("Stop" + (i + 1), finishPoint.transform, start + new Vector3(3, 0, 40 + i)).gameObject.AddComponent<FinishPoint>();
         }
         data.DropPoints = new[] { pickPoint, finishPoint };
         data.Objective = 2;
