@@ -10,7 +10,7 @@ public class PassengerAnimation : MonoBehaviour
     public Transform SittingPoint;
     public Transform StopPOint;
     public Animator ani;
-    public float WalkSpeed = 2;
+    const float WalkSpeed = 2;
     Transform[] path = new Transform[0];
     int step;
 

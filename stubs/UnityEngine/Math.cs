@@ -11,7 +11,6 @@ namespace UnityEngine
         internal Vector3(Numerics.Vector3 v) : this(v.X, v.Y, v.Z) { }
         internal Numerics.Vector3 vector => new Numerics.Vector3(x, y, z);
         internal float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => vector.Length();
         public Vector3 normalized => new Vector3(Numerics.Vector3.Normalize(vector));
