@@ -211,7 +211,7 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(int index)
         {
             LoadLevel(index);
-            return Host.loading = new AsyncOperation();
+            return new AsyncOperation();
         }
         public static void Quit() { Host.Ended = true; }
         public static void OpenURL(string url)
@@ -266,7 +266,6 @@ namespace UnityEngine
         internal static double time;
         internal static int frames, loaded;
         internal static object pending;
-        internal static AsyncOperation loading;
 
         internal class Invocation { public MonoBehaviour owner; public string method; public double next; public float rate; }
         internal class Routine { public IEnumerator body; public Func<bool> ready; }
@@ -282,8 +281,6 @@ namespace UnityEngine
             routines.Clear();
             touching.Clear();
             pending = null;
-            if (loading != null) loading.progress = 1;
-            loading = null;
             loaded = index;
             build();
         }
