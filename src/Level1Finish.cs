@@ -18,9 +18,10 @@ public class Level1Finish : MonoBehaviour
         if (one&&two&&three)
         {
             GameManager.Instance.Objectives = 0;
-            // This runs every frame while the condition holds. Objectives is forced to 0 so that
-            // LevelCheck takes the completed branch.
+            // Objectives is forced to 0 so that LevelCheck takes the completed branch. The level
+            // completes once: this component then stops updating.
             GameManager.Instance.LevelCheck();
+            enabled = false;
            
             
         }

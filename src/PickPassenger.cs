@@ -103,7 +103,7 @@ public class PickPassenger : MonoBehaviour
             CancelInvoke();
             GameManager.Instance.Objectives--;
             GameManager.Instance.LevelCheck();
-            InvokeRepeating("Reset", 2, 0);
+            Invoke("Reset", 2);
 
         }
     }

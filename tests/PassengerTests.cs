@@ -67,6 +67,8 @@ public class PassengerTests : GameTest
         Drive(level, 20, 2.1f);
         Assert.True(level.Game_Elements.LevelComplete.activeSelf);
         Assert.Equal(2, Preferences.Instance.Level);
+        Host.Run(1);
+        Assert.Single(level.SFX_Elements.FXAudioSource.Played);
         Drive(level, 22, Host.Frame);
         GameManager.Instance.Objectives = 1;
         Host.Run(Host.Frame);

@@ -92,8 +92,14 @@ namespace UnityEngine
         internal bool awoken, started;
         public static void print(object message) => Console.WriteLine(message);
         public void StartCoroutine(IEnumerator routine) => Host.Advance(new Host.Routine { body = routine }, true);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
+        public void Invoke(string methodName, float time) =>
+            Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, next = Host.time + time });
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            // As in the engine, a repeating invoke needs a positive rate.
+            if (repeatRate <= 0.00001f) throw new ArgumentException("Invoke repeat rate has to be larger than 0.00001F");
             Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, next = Host.time + time, rate = repeatRate });
+        }
         public void CancelInvoke() => Host.invokes.RemoveAll(i => i.owner == this);
         internal void Send(string message, params object[] args) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
@@ -173,7 +179,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public void PlayOneShot(AudioClip clip) { }
+        public readonly List<AudioClip> Played = new List<AudioClip>();
+        public void PlayOneShot(AudioClip clip) { Played.Add(clip); }
     }
 
     public class Animator : Behaviour
